@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SocialMenu : MonoBehaviour
+{
+    /// <summary>
+    /// Button hook that receives an index selecting the social link.
+    /// </summary>
+    public void OpenURL(int Index)
+    {
+    }
+}
