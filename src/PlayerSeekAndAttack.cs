@@ -50,7 +50,7 @@ public class PlayerSeekAndAttack : MonoBehaviour
         {
             // ReturnPatrol makes PatrolOn run only once, on the first frame after the player
             // leaves range.
-            GetComponent<Patrol>().PatrolOff();
+            GetComponent<PatrolAtes>().PatrolOff();
             ReturnPatrol = true;
 
             // direction points from the player to the enemy, so the negative Translate moves
@@ -91,7 +91,7 @@ public class PlayerSeekAndAttack : MonoBehaviour
             GetComponent<Animator>().SetBool("IsCatched", false);
             if (ReturnPatrol == true)
             {
-                GetComponent<Patrol>().PatrolOn();
+                GetComponent<PatrolAtes>().PatrolOn();
                 ReturnPatrol = false;
             }
         }
