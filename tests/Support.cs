@@ -16,6 +16,7 @@ public abstract class GameTest
         AdsManager.MenuOpeningCount = -1;
         AdsManager.SignOpeningCount = 0;
         AdsManager.freeCoinsTimes = AdsManager.freeEquipTimes = 0;
+        KacısBolumleriKapı.BulunanObjeSayisi = KacisBolumleriItemGecme.BulunanObjeSayisi = Dream7MarthaBicaklama.BulunanObjeSayisi = 0;
     }
 
     /// <summary>A new object; inactive ones get Awake only once a test activates them.</summary>
