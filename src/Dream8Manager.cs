@@ -47,8 +47,9 @@ public class Dream8Manager : MonoBehaviour {
         // The move happens while Player is inactive, before it is shown again.
         Player.transform.position = PlayerIsınlanmaNoktası.transform.position;
         Player.transform.rotation = PlayerIsınlanmaNoktası.transform.rotation;
-        Player.GetComponentInChildren<Camera>().GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = false;
+        // Shown before the blur is turned off, since GetComponentInChildren finds only active objects.
         Player.SetActive(true);
+        Player.GetComponentInChildren<Camera>().GetComponent<UnityStandardAssets.ImageEffects.Blur>().enabled = false;
         PlayerEl.SetActive(true);
         SettingsButton.SetActive(true);
         Controls.SetActive(true);
