@@ -25,7 +25,6 @@ public class EnemyTests : GameTest
         return source;
     }
 
-    static void Enter(GameObject trigger, string who = "Player") => trigger.SendMessage("OnTriggerEnter", Obj(who).AddComponent<Collider>());
 
     [Fact]
     public void TheEnemyChasesCatchesAndReturnsToPatrol()

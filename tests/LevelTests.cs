@@ -81,12 +81,6 @@ public class LevelTests : GameTest
         Assert.False(At(8.2f, "Subtitle 11"));
     }
 
-    static bool At(float t, string text)
-    {
-        Host.Run(t - Time.time);
-        return Shown(text);
-    }
-
     [Theory]
     [InlineData(5, "ExitKey", 3, "CurrentLevel", 1)]
     [InlineData(15, "", 4, "KabusCurrentLevel", 2)]
@@ -364,7 +358,7 @@ public class LevelTests : GameTest
         exit.SiradakiLevel = Obj().AddComponent<CurrentLevelControlUnit>();
         exit.SiradakiLevel.enabled = false;
         exit.SiradakiLevel.LevelSelectButtonIndex = 8;
-        exit.gameObject.SendMessage("OnTriggerEnter", Obj("Player").AddComponent<Collider>());
+        Enter(exit.gameObject);
         Host.Frame();
         Assert.Equal((true, 0f, 8, 1), (exit.BitisButtonlariPanel.activeSelf, Time.timeScale, PlayerPrefs.GetInt("CurrentLevel"), PlayerPrefs.GetInt("IsThereSave")));
     }

@@ -6,7 +6,6 @@ using Xunit;
 
 public class SceneScriptTests : GameTest
 {
-    static void Enter(GameObject trigger) => trigger.SendMessage("OnTriggerEnter", Obj("Player").AddComponent<Collider>());
 
     static void TapTimes(int taps)
     {

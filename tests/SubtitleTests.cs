@@ -6,15 +6,6 @@ using Xunit;
 
 public class SubtitleTests : GameTest
 {
-    /// <summary>Runs on to t seconds of scaled time and tells whether the label is shown then.</summary>
-    static bool At(float t, string text)
-    {
-        Host.Run(t - Time.time);
-        return Shown(text);
-    }
-
-    static void Enter(GameObject trigger) => trigger.SendMessage("OnTriggerEnter", Obj("Player").AddComponent<Collider>());
-
     [Fact]
     public void LevelSubtitlesFollowTheirTimes()
     {

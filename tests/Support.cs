@@ -44,7 +44,17 @@ public abstract class GameTest
         return animator;
     }
 
+    /// <summary>Something named who enters the trigger, as the engine would send it.</summary>
+    protected static void Enter(GameObject trigger, string who = "Player") => trigger.SendMessage("OnTriggerEnter", Obj(who).AddComponent<Collider>());
+
     protected static bool Shown(string text) => Host.Drawn.Exists(d => d.Text == text);
+
+    /// <summary>Runs on to t seconds of scaled time and tells whether the label is shown then.</summary>
+    protected static bool At(float t, string text)
+    {
+        Host.Run(t - Time.time);
+        return Shown(text);
+    }
 
     protected static AdsManager Ads(int type)
     {
