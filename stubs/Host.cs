@@ -11,24 +11,7 @@ using UnityEngine.SceneManagement;
 
 namespace StandIn
 {
-    public class Drawing
-    {
-        public Drawing(string kind, Rect rect, string text, Texture texture)
-        {
-            Kind = kind;
-            Rect = rect;
-            Text = text;
-            Texture = texture;
-        }
-
-        public string Kind { get; }
-
-        public Rect Rect { get; }
-
-        public string Text { get; }
-
-        public Texture Texture { get; }
-    }
+    public record Drawing(string Kind, Rect Rect, string Text, Texture Texture);
 
     public static class Host
     {
@@ -259,21 +242,7 @@ namespace StandIn
             return new Coroutine();
         }
 
-        internal class Timer
-        {
-            public Timer(Behaviour owner, string method, double due)
-            {
-                Owner = owner;
-                Method = method;
-                Due = due;
-            }
-
-            public Behaviour Owner { get; }
-
-            public string Method { get; }
-
-            public double Due { get; }
-        }
+        internal record Timer(Behaviour Owner, string Method, double Due);
 
         internal class Routine
         {

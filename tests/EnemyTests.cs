@@ -18,13 +18,6 @@ public class EnemyTests : GameTest
     static void AssertDeadPanel(GameObject panel) => Assert.Equal((true, "Retry", "Back to Main Menu"),
         (panel.activeSelf, panel.transform.GetChild(0).GetComponent<Text>().text, panel.transform.GetChild(1).GetComponent<Text>().text));
 
-    static AudioSource Muted(GameObject go)
-    {
-        var source = go.AddComponent<AudioSource>();
-        source.enabled = false;
-        return source;
-    }
-
 
     [Fact]
     public void TheEnemyChasesCatchesAndReturnsToPatrol()
@@ -37,10 +30,10 @@ public class EnemyTests : GameTest
         patrol.Nodes = new[] { player.transform };
         patrol.Patrol_ = true;
         var animator = enemy.AddComponent<Animator>();
-        var death = Muted(enemy);
+        var death = Off<AudioSource>(enemy);
         var seek = enemy.AddComponent<PlayerSeekAndAttack>();
         (seek.Player, seek.SeekRange, seek.AttackRange, seek.Speed) = (player, 15, 2, 0.1f);
-        seek.ChaseAudioSource = Muted(Obj());
+        seek.ChaseAudioSource = Off<AudioSource>();
         seek.SettingButton = Obj("SettingsButton");
         seek.SettingButton.AddComponent<Image>();
         seek.Controls = Obj("Controls");
@@ -96,15 +89,14 @@ public class EnemyTests : GameTest
     public void FireBurnsOnlyThePlayer()
     {
         var fire = Obj("Fire");
-        var sound = Muted(fire);
+        var sound = Off<AudioSource>(fire);
         fire.AddComponent<Collider>();
         var patrol = fire.AddComponent<PatrolAtes>();
         patrol.SettingButton = Obj("SettingsButton");
         patrol.SettingButton.AddComponent<Image>();
         patrol.Controls = Obj("Controls");
         patrol.PlayerMainCamera = Obj("Camera");
-        var blur = patrol.PlayerMainCamera.AddComponent<Blur>();
-        blur.enabled = false;
+        var blur = Off<Blur>(patrol.PlayerMainCamera);
         patrol.DeadPanel = DeadPanel();
         Host.Frame();
         Enter(fire, "Box");
@@ -141,9 +133,8 @@ public class EnemyTests : GameTest
     {
         var follower = Obj("Follower");
         follower.transform.localEulerAngles = new Vector3(0, yaw, 0);
-        var animator = follower.AddComponent<Animator>();
-        animator.enabled = false;
-        var sound = Muted(follower);
+        var animator = Off<Animator>(follower);
+        var sound = Off<AudioSource>(follower);
         var follow = follower.AddComponent<FollowPlayer>();
         follow.Player = Obj("Player");
         follow.Player.transform.position = new Vector3(0, 0, 10);
@@ -162,8 +153,7 @@ public class EnemyTests : GameTest
         capture.Player = Obj("Player");
         var camera = Obj("Camera", capture.Player);
         camera.AddComponent<Camera>();
-        var blur = camera.AddComponent<Blur>();
-        blur.enabled = false;
+        var blur = Off<Blur>(camera);
         capture.SettingsButton = Obj("SettingsButton");
         capture.Controls = Obj("Controls");
         capture.PlayerEl = Obj("Hand", active: false);

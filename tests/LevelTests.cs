@@ -17,6 +17,14 @@ public class LevelTests : GameTest
         return go.AddComponent<T>();
     }
 
+    static AdetliOutlineEffect Counted(int wanted)
+    {
+        var counted = Obj().AddComponent<AdetliOutlineEffect>();
+        counted.IstenenAdet = wanted;
+        counted.OutlineEffectObject = Off<Outline>();
+        return counted;
+    }
+
     static void Played(GameObject go, AudioClip clip) => Assert.True(go.GetComponent<AudioSource>().isPlaying && go.GetComponent<AudioSource>().clip == clip);
 
     [Theory]
@@ -29,8 +37,7 @@ public class LevelTests : GameTest
         var key = Obj("Key").AddComponent<KeyScript>();
         key.KeyIndex = index;
         key.TekilOutlineAcilacakMi = true;
-        key.TekilOutlineObje = Obj().AddComponent<Outline>();
-        key.TekilOutlineObje.enabled = false;
+        key.TekilOutlineObje = Off<Outline>();
         Host.Frame();
         Assert.True(Shown("0/1"));
         key.GetKey();
@@ -63,8 +70,7 @@ public class LevelTests : GameTest
         door.DoorIndex = index;
         door.sesler = new[] { Open, Refused };
         door.LoadingScreen = Obj("Loading", active: false);
-        door.SiradakiLevel = Obj().AddComponent<CurrentLevelControlUnit>();
-        door.SiradakiLevel.enabled = false;
+        door.SiradakiLevel = Off<CurrentLevelControlUnit>();
         door.SiradakiLevel.LevelSelectButtonIndex = 4;
         Host.Frame();
         return door;
@@ -130,8 +136,7 @@ public class LevelTests : GameTest
         door.GerekliObjeSayisi = 2;
         door.sesler = new[] { Open, Refused };
         door.TekilOutlineAcilacakMi = true;
-        door.TekilOutlineObje = Obj().AddComponent<Outline>();
-        door.TekilOutlineObje.enabled = false;
+        door.TekilOutlineObje = Off<Outline>();
         door.transform.localRotation = Quaternion.Euler(270, 0, 0);
         Host.Frame();
         AnahtarliBolumKapisi.BulunanObjeSayisiniArttir();
@@ -204,10 +209,7 @@ public class LevelTests : GameTest
     {
         var drawer = Obj("Drawer").AddComponent<NesnelerinHareketi>();
         drawer.Animator_ = drawer.gameObject.AddComponent<Animator>();
-        var counted = Obj().AddComponent<AdetliOutlineEffect>();
-        counted.IstenenAdet = 1;
-        counted.OutlineEffectObject = Obj().AddComponent<Outline>();
-        counted.OutlineEffectObject.enabled = false;
+        var counted = Counted(1);
         ToplanabilenNesneler Item(bool single)
         {
             var item = Obj("Item", drawer.gameObject);
@@ -263,10 +265,7 @@ public class LevelTests : GameTest
         var pickup = knife.AddComponent<FabrikaKacisBicaklarinHareketi>();
         pickup.Animator_ = Obj().AddComponent<Animator>();
         pickup.AdetliOutlineAcilacakMi = true;
-        pickup.AdetliOutlineObje = Obj().AddComponent<AdetliOutlineEffect>();
-        pickup.AdetliOutlineObje.IstenenAdet = 1;
-        pickup.AdetliOutlineObje.OutlineEffectObject = Obj().AddComponent<Outline>();
-        pickup.AdetliOutlineObje.OutlineEffectObject.enabled = false;
+        pickup.AdetliOutlineObje = Counted(1);
         pickup.GetItem();
         pickup.GetItem();
         Assert.True(sound.isPlaying && pickup.AdetliOutlineObje.OutlineEffectObject.enabled);
@@ -280,10 +279,7 @@ public class LevelTests : GameTest
     [Fact]
     public void TheCountedOutlineTurnsOnAtTheWantedCountOnly()
     {
-        var counted = Obj().AddComponent<AdetliOutlineEffect>();
-        counted.IstenenAdet = 3;
-        counted.OutlineEffectObject = Obj().AddComponent<Outline>();
-        counted.OutlineEffectObject.enabled = false;
+        var counted = Counted(3);
         Host.Frame();
         var seen = new bool[4];
         for (int i = 0; i < 4; i++)
@@ -318,7 +314,7 @@ public class LevelTests : GameTest
         Obj("Pads", controls, false);
         var joysticks = new[] { Obj("L", sticks).AddComponent<ETCJoystick>(), Obj("R", sticks).AddComponent<ETCJoystick>() };
         var martha = Obj("Martha");
-        martha.AddComponent<Animator>().enabled = false;
+        Off<Animator>(martha);
         var end = martha.AddComponent<Dream7MarthaBicaklama>();
         end.GerekliObjeSayisi = 1;
         end.LevelSelectButtonIndex = 17;
@@ -355,8 +351,7 @@ public class LevelTests : GameTest
         Host.SetScene(8);
         var exit = Obj("Exit").AddComponent<OrmanNextLevel>();
         exit.BitisButtonlariPanel = Obj("Panel", active: false);
-        exit.SiradakiLevel = Obj().AddComponent<CurrentLevelControlUnit>();
-        exit.SiradakiLevel.enabled = false;
+        exit.SiradakiLevel = Off<CurrentLevelControlUnit>();
         exit.SiradakiLevel.LevelSelectButtonIndex = 8;
         Enter(exit.gameObject);
         Host.Frame();

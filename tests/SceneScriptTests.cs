@@ -30,8 +30,7 @@ public class SceneScriptTests : GameTest
     {
         var go = Obj();
         var intro = go.AddComponent<ActiveScript2>();
-        intro.script = go.AddComponent<KarimizOlum>();
-        intro.script.enabled = false;
+        intro.script = Off<KarimizOlum>(go);
         intro.Giris = Obj("Giris");
         Time.timeScale = 0;
         Host.Run(6.1f);
@@ -71,8 +70,7 @@ public class SceneScriptTests : GameTest
         (scene.DuranKiz, scene.Player, scene.Controls) = (Obj("Kiz"), Obj("Player"), Obj("Controls"));
         (scene.OdayaGiris, scene.Suruklenme, scene.AudioSource) = (Obj("Giris", active: false), Obj("Suruklenme", active: false), Obj("Audio", active: false));
         scene.SuruklenmeAnim = Anim(Obj(), 3);
-        scene.script = Obj().AddComponent<KizimizOlum>();
-        scene.script.enabled = false;
+        scene.script = Off<KizimizOlum>();
         Enter(trigger);
         Assert.Equal((false, false, false, true, true), (scene.DuranKiz.activeSelf, scene.Player.activeSelf, scene.Controls.activeSelf, scene.OdayaGiris.activeSelf, scene.Suruklenme.activeSelf));
         Host.Run(2.4f);
@@ -93,8 +91,7 @@ public class SceneScriptTests : GameTest
         var struggle = Obj().AddComponent<KizimizOlum>();
         (struggle.player, struggle.BogusmaItem, struggle.OlmeItem, struggle.KurtulmaItem) = (Obj("Player"), Obj("Bogusma"), Obj("Olme"), Obj("Kurtulma"));
         (struggle.BogusmaAnim, struggle.OlmeAnim, struggle.KurtulmaAnim) = (Anim(Obj()), Anim(Obj()), Anim(Obj(), 2));
-        struggle.audio = struggle.gameObject.AddComponent<AudioSource>();
-        struggle.audio.enabled = false;
+        struggle.audio = Off<AudioSource>(struggle.gameObject);
         Host.Frame();
         Assert.Equal((false, true), (struggle.player.activeSelf, struggle.audio.enabled));
         TapTimes(taps);

@@ -28,6 +28,14 @@ public abstract class GameTest
         return go;
     }
 
+    /// <summary>A behaviour that starts switched off, for a script to switch on.</summary>
+    protected static T Off<T>(GameObject go = null) where T : Behaviour, new()
+    {
+        var behaviour = (go ?? Obj()).AddComponent<T>();
+        behaviour.enabled = false;
+        return behaviour;
+    }
+
     protected static Text Label(string name, GameObject parent = null) => Obj(name, parent).AddComponent<Text>();
 
     protected static AudioSource Sound(GameObject go, float seconds = 1)
