@@ -47,17 +47,21 @@ public class MainMenuScene
         scene.Manager.ReturnMenus = new[] { scene.Menus["MainMenu"], scene.Menus["ExitMenu"], scene.Menus["GenelBolumSecme"] };
         foreach (var name in LabelNames) Label(name, canvas);
 
-        var firstOpenPanel = Child("FirstOpenPanel", null);
-        foreach (var name in new[] { "SelectVirtualJoystickText", "SelectTouchButtonsText", "OkText" }) Label(name, firstOpenPanel);
-        scene.FirstOpen = new GameObject("FirstOpen").AddComponent<FirstOpen>();
-        scene.FirstOpen.MainCamera = Child("Main Camera", null, false);
+        // The first-open panel has quality and language labels of its own, and starts hidden.
+        var firstOpenPanel = Child("FirstOpenPanel", null, false);
+        foreach (var name in new[] { "LowQualityButtonText", "MediumQualityButtonText", "HighQualityButtonText", "Language Text", "Graphic Text",
+            "SelectVirtualJoystickText", "SelectTouchButtonsText", "OkText" }) Label(name, firstOpenPanel);
+        var firstOpen = Child("FirstOpen", null, false);
+        scene.FirstOpen = firstOpen.AddComponent<FirstOpen>();
+        scene.FirstOpen.MainCamera = Child("Main Camera", null);
         scene.FirstOpen.LoadingScreen = Child("LoadingScreen", null, false);
         scene.FirstOpen.BackGroundVideoCanvas = Child("BackGroundVideoCanvas", null, false);
         scene.FirstOpen.MainCanvas = new[] { canvas };
         scene.FirstOpen.FirstOpenPanel = firstOpenPanel;
-        scene.FirstOpen.FirstOpenCamera = Child("FirstOpenCamera", null);
+        scene.FirstOpen.FirstOpenCamera = Child("FirstOpenCamera", null, false);
 
-        var settings = scene.Settings = new GameObject("SettingPrefs").AddComponent<SettingPrefs>();
+        // On the canvas, so its Start waits while the first-open panel hides the canvas.
+        var settings = scene.Settings = Child("SettingPrefs", canvas).AddComponent<SettingPrefs>();
         settings.Butonlar = new Button[29];
         settings.Kilitler = new GameObject[29];
         for (int i = 0; i < 29; i++)
@@ -77,6 +81,7 @@ public class MainMenuScene
         settings.ThankPanelOkayText = Label("ThankPanelOkayText", settings.ThanksPanel);
 
         new GameObject("SplashScreen 1").AddComponent<LoadingScript>();
+        firstOpen.SetActive(true);
         return scene;
     }
 

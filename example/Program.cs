@@ -20,6 +20,10 @@ adsManager.addEquipGG2 = new GameObject[0];
 ads.AddComponent<AdEvent>();
 
 Host.Run(2.5f);
+// The first launch shows the first-open panel in ZH; its OK button closes it.
+Console.WriteLine($"[{Language.CurrentLanguage()}] First open: {Text("Language Text")} | {Text("Graphic Text")} | {Text("OkText")}");
+menu.FirstOpen.CloseFirstOpen();
+Host.Frame();
 PrintMenu();
 menu.Settings.ChangeLanguage("EN");
 PrintMenu();

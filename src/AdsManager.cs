@@ -143,9 +143,8 @@ public class AdsManager : MonoBehaviour
 			if (energyTime >= 0f)
 			{
 				energyTime -= Time.unscaledDeltaTime;
-				// Minutes always show 00 and seconds are the whole remaining time, so 75.4 s
-				// displays as "00:75".
-				energyTimes.text = $"{0:00}:{(int)energyTime:00}";
+				// Minutes and seconds, so 75.4 s displays as "01:15".
+				energyTimes.text = $"{(int)energyTime / 60:00}:{(int)energyTime % 60:00}";
 			}
 			else
 			{

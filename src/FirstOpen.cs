@@ -9,8 +9,6 @@ public class FirstOpen : MonoBehaviour
     public GameObject FirstOpenPanel, FirstOpenCamera;
     private void Awake()
     {   
-        PlayerPrefs.SetInt("FirstOpen", 1);
-        Language.SwitchLanguage("ZH");
         if (PlayerPrefs.GetInt("FirstOpen") != 1)
         {
             MainCamera.SetActive(false);

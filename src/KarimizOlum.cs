@@ -75,7 +75,9 @@ public class KarimizOlum : MonoBehaviour
             // The countdown runs only while Trigger is true, so Delay2's one-second wait is not
             // taken from the 5 seconds.
             timeLeft -= Time.deltaTime;
-            if (Counter == 10 && timeLeft > 0)
+            // Taps count only while Trigger is on and death turns it off, so ten or more taps
+            // always came in time, even two in one frame or the tenth in the last frame.
+            if (Counter >= 10)
             {
                 BogusmaItem.SetActive(false);
                 BogusmaAnim.enabled = false;

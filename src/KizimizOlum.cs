@@ -75,7 +75,9 @@ public class KizimizOlum : MonoBehaviour
         if (Trigger)
         {
             timeLeft -= Time.deltaTime;
-            if (Counter == 10 && timeLeft > 0)
+            // Taps count only while Trigger is on and death turns it off, so ten or more taps
+            // always came in time, even two in one frame or the tenth in the last frame.
+            if (Counter >= 10)
             {
                 BogusmaItem.SetActive(false);
                 BogusmaAnim.enabled = false;

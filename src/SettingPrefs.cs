@@ -115,9 +115,9 @@ public class SettingPrefs : MonoBehaviour
 
         print(CurrentLevel +"-----------"+ KabusCurrentLevel +"---------"+ KacisCurrentLevel +"-----------"+ IsThereSave);
 
-        if (PlayerPrefs.GetString ("Language") != null)
+        if (PlayerPrefs.HasKey ("Language"))
         {
-            Dil = PlayerPrefs.GetString ("Dil");
+            Dil = PlayerPrefs.GetString ("Language");
         }
         else
         {
@@ -146,7 +146,7 @@ public class SettingPrefs : MonoBehaviour
 
             // Kilitler[CurrentLevel] is the first still-locked slot, so only that lock gets its
             // first child shown.
-            if (AdsManager.ggType == 1 || AdsManager.ggType == 2 || AdsManager.ggType == 3)
+            if ((AdsManager.ggType == 1 || AdsManager.ggType == 2 || AdsManager.ggType == 3) && CurrentLevel < Kilitler.Length)
             {
                 Kilitler[CurrentLevel].transform.GetChild(0).gameObject.SetActive(true);
             }
@@ -188,7 +188,7 @@ public class SettingPrefs : MonoBehaviour
             }
 
 
-            if (AdsManager.ggType == 1 || AdsManager.ggType == 2 || AdsManager.ggType == 3)
+            if ((AdsManager.ggType == 1 || AdsManager.ggType == 2 || AdsManager.ggType == 3) && KacisCurrentLevel < Kilitler.Length)
             {
                 Kilitler[KacisCurrentLevel].transform.GetChild(0).gameObject.SetActive(true);
             }

@@ -20,8 +20,8 @@ public class ToplanabilenNesneler : MonoBehaviour
     public void GetItem()
     {
 
-        // Bikere makes pickup run once, even if the parent is not open.
-        if (!Bikere)
+        // Bikere makes pickup run once, and only while the parent's NesnelerinHareketi is open.
+        if (!Bikere && Babası.GetComponentInParent<NesnelerinHareketi>().open)
         {
             Bikere = true;
             Check = true;

@@ -222,19 +222,21 @@ public class LevelTests : GameTest
             pickup.AdetliOutlineObje = counted;
             return pickup;
         }
-        var closed = Item(true);
+        var single = Item(true);
         Host.Frame();
-        closed.GetItem();
-        closed.GetItem();
+        single.GetItem();
         Host.Run(1);
-        Assert.True(closed.GetComponent<AudioSource>().isPlaying && closed && !closed.TekilOutlineObje.enabled);
+        Assert.True(!single.GetComponent<AudioSource>().isPlaying && single && single.TekilOutlineObje.enabled);
         Assert.Equal(0, KacısBolumleriKapı.BulunanObjeSayisi);
         drawer.ChangeOpenStatus();
         Assert.True(drawer.open && drawer.Animator_.GetBool("IsTrue"));
+        single.GetItem();
+        single.GetItem();
+        Assert.True(single.GetComponent<AudioSource>().isPlaying && !single.TekilOutlineObje.enabled);
         var open = Item(false);
         open.GetItem();
         Assert.True(counted.OutlineEffectObject.enabled);
-        Assert.Equal(1, KacısBolumleriKapı.BulunanObjeSayisi);
+        Assert.Equal(2, KacısBolumleriKapı.BulunanObjeSayisi);
         Host.Run(0.45f);
         Assert.True(open);
         Host.Run(0.1f);

@@ -12,6 +12,12 @@ public class MenuTests : GameTest
         Host.SetScene(1);
         var menu = MainMenuScene.Build();
         Host.Frame();
+        // A first launch shows the first-open panel; its OK closes it and the menu starts.
+        if (menu.FirstOpen.FirstOpenPanel.activeSelf)
+        {
+            menu.FirstOpen.CloseFirstOpen();
+            Host.Frame();
+        }
         return menu;
     }
 
@@ -45,10 +51,15 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void TheGiftHidesOnceTheStoryIsOpen()
+    public void TheGiftHidesOnceTheStoryIsOpenAndFullProgressHasNoVideoBadge()
     {
         PlayerPrefs.SetInt("CurrentLevel", 29);
-        Assert.False(Open().Settings.giftObj.activeSelf);
+        PlayerPrefs.SetInt("KabusCurrentLevel", 19);
+        PlayerPrefs.SetInt("KacisCurrentLevel", 29);
+        var s = Open(1).Settings;
+        Assert.False(s.giftObj.activeSelf);
+        Assert.All(s.Butonlar, b => Assert.True(b.interactable));
+        Assert.Equal("1x", s.TotalHeartText.text);
     }
 
     [Fact]
@@ -66,6 +77,7 @@ public class MenuTests : GameTest
     [Fact]
     public void GraphicQualityIsAppliedAndSaved()
     {
+        PlayerPrefs.SetInt("FirstOpen", 1);
         PlayerPrefs.SetInt("QualityLevelIndex", 2);
         var s = Open().Settings;
         Assert.Equal(2, QualitySettings.GetQualityLevel());
@@ -208,18 +220,28 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData(5f, 35f)]
     [InlineData(40f, 40f)]
-    public void FirstOpenKeepsSensitivityInRange(float saved, float expected)
+    public void LaterLaunchesKeepTheChosenLanguageAndSensitivityInRange(float saved, float expected)
     {
+        Open().Settings.ChangeLanguage("EN");
         PlayerPrefs.SetFloat("ControlSensivity", saved);
-        Open();
-        Assert.Equal((1, "ZH", expected), (PlayerPrefs.GetInt("FirstOpen"), Language.CurrentLanguage(), PlayerPrefs.GetFloat("ControlSensivity")));
+        PlayerPrefs.SetInt("TotalHeart", 0);
+        SceneManager.LoadScene(1);
+        Host.Frame();
+        var menu = MainMenuScene.Build();
+        Host.Frame();
+        Assert.False(menu.FirstOpen.FirstOpenPanel.activeSelf);
+        Assert.Equal(("EN", "Main Menu", expected), (Language.CurrentLanguage(), Text("MainMenuHeaderText"), PlayerPrefs.GetFloat("ControlSensivity")));
         Assert.Equal(expected == 35f ? 1 : 0, PlayerPrefs.GetInt("TotalHeart"));
     }
 
     [Fact]
-    public void FirstOpenPanelSettingsAndClose()
+    public void FirstLaunchShowsTheFirstOpenPanelUntilItCloses()
     {
-        var f = Open().FirstOpen;
+        Host.SetScene(1);
+        var f = MainMenuScene.Build().FirstOpen;
+        Host.Frame();
+        Assert.True(f.FirstOpenPanel.activeSelf && f.FirstOpenCamera.activeSelf && !f.MainCamera.activeSelf && !f.MainCanvas[0].activeSelf);
+        Assert.Equal(("ZH", "画质", 1, 0, 35f, 1), (Language.CurrentLanguage(), Text("Graphic Text"), PlayerPrefs.GetInt("FirstOpen"), PlayerPrefs.GetInt("ControlIndex"), PlayerPrefs.GetFloat("ControlSensivity"), PlayerPrefs.GetInt("TotalHeart")));
         f.ChangeLanguage("EN");
         Assert.Equal(("Low", "Graphics", "Select", "Select", "OK"), (Text("LowQualityButtonText"), Text("Graphic Text"), Text("SelectVirtualJoystickText"), Text("SelectTouchButtonsText"), Text("OkText")));
         f.GraphicSettings(1);
@@ -228,6 +250,8 @@ public class MenuTests : GameTest
         f.CloseFirstOpen();
         Assert.True(f.MainCamera.activeSelf && f.LoadingScreen.activeSelf && f.BackGroundVideoCanvas.activeSelf && f.MainCanvas[0].activeSelf);
         Assert.False(f.FirstOpenPanel.activeSelf || f.FirstOpenCamera.activeSelf);
+        Host.Frame();
+        Assert.Equal(("Main Menu", 1), (Text("MainMenuHeaderText"), QualitySettings.GetQualityLevel()));
     }
 
     [Theory]

@@ -7,13 +7,15 @@ using Xunit;
 public class SceneScriptTests : GameTest
 {
 
-    static void TapTimes(int taps)
+    /// <summary>Taps once a frame; a long last frame lets the time run out just after the last tap.</summary>
+    static void TapTimes(int taps, float lastFrame = 1 / 60f)
     {
         for (int i = 0; i < taps; i++)
         {
             Host.Tap(960, 540);
-            Host.Frame();
+            Host.Frame(i == taps - 1 ? lastFrame : 1 / 60f);
         }
+        Host.Frame(lastFrame > 1 ? 1 : 1 / 60f);
     }
 
     static bool LoadedAfter(float seconds)
@@ -40,9 +42,10 @@ public class SceneScriptTests : GameTest
     }
 
     [Theory]
-    [InlineData(10, 9.3f)]
-    [InlineData(9, 14f)]
-    public void TheWifesStruggleCountsTapsAfterOneSecond(int taps, float loadDelay)
+    [InlineData(10, 9.3f, 1 / 60f)]
+    [InlineData(10, 9.3f, 4.5f)]
+    [InlineData(9, 14f, 1 / 60f)]
+    public void TheWifesStruggleCountsTapsAfterOneSecond(int taps, float loadDelay, float lastFrame)
     {
         var struggle = Obj().AddComponent<KarimizOlum>();
         (struggle.Martha, struggle.BogusmaItem, struggle.OlmeItem, struggle.KurtulmaItem) = (Obj("Martha"), Obj("Bogusma"), Obj("Olme"), Obj("Kurtulma"));
@@ -51,9 +54,8 @@ public class SceneScriptTests : GameTest
         TapTimes(1);
         Assert.Equal((false, true), (struggle.Martha.activeSelf, struggle.BogusmaItem.activeSelf));
         Host.Run(1);
-        TapTimes(taps);
+        TapTimes(taps, lastFrame);
         var escaped = taps == 10;
-        Host.Frame();
         while (!escaped && !struggle.OlmeItem.activeSelf) Host.Frame();
         Assert.Equal((escaped, escaped, !escaped, !escaped), (struggle.KurtulmaItem.activeSelf, struggle.KurtulmaAnim.enabled, struggle.OlmeItem.activeSelf, struggle.OlmeAnim.enabled));
         Assert.True(escaped || Time.time > 6);
@@ -84,9 +86,10 @@ public class SceneScriptTests : GameTest
     }
 
     [Theory]
-    [InlineData(10, 14f)]
-    [InlineData(9, 11f)]
-    public void TheDaughtersStruggleCountsTapsAtOnce(int taps, float loadDelay)
+    [InlineData(10, 14f, 1 / 60f)]
+    [InlineData(10, 14f, 4.5f)]
+    [InlineData(9, 11f, 1 / 60f)]
+    public void TheDaughtersStruggleCountsTapsAtOnce(int taps, float loadDelay, float lastFrame)
     {
         var struggle = Obj().AddComponent<KizimizOlum>();
         (struggle.player, struggle.BogusmaItem, struggle.OlmeItem, struggle.KurtulmaItem) = (Obj("Player"), Obj("Bogusma"), Obj("Olme"), Obj("Kurtulma"));
@@ -94,9 +97,8 @@ public class SceneScriptTests : GameTest
         struggle.audio = Off<AudioSource>(struggle.gameObject);
         Host.Frame();
         Assert.Equal((false, true), (struggle.player.activeSelf, struggle.audio.enabled));
-        TapTimes(taps);
+        TapTimes(taps, lastFrame);
         var escaped = taps == 10;
-        Host.Frame();
         while (!escaped && !struggle.OlmeItem.activeSelf) Host.Frame();
         Assert.Equal((escaped, !escaped), (struggle.KurtulmaItem.activeSelf, struggle.OlmeItem.activeSelf));
         Assert.True(escaped || Time.time > 5);
