@@ -15,7 +15,7 @@ public class SceneScriptTests : GameTest
             Host.Tap(960, 540);
             Host.Frame(i == taps - 1 ? lastFrame : 1 / 60f);
         }
-        Host.Frame(lastFrame > 1 ? 1 : 1 / 60f);
+        Host.Frame(lastFrame);
     }
 
     static bool LoadedAfter(float seconds)
