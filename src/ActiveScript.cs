@@ -24,11 +24,11 @@ public class ActiveScript : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter()
 	{
-		DuranKiz.SetActive(value: false);
-		Player.SetActive(value: false);
-		Controls.SetActive(value: false);
-		OdayaGiris.SetActive(value: true);
-		Suruklenme.SetActive(value: true);
+		DuranKiz.SetActive(false);
+		Player.SetActive(false);
+		Controls.SetActive(false);
+		OdayaGiris.SetActive(true);
+		Suruklenme.SetActive(true);
 		StartCoroutine(KurtulmaAnimDelay());
 		StartCoroutine(SoundDelay());
 	}
@@ -38,17 +38,15 @@ public class ActiveScript : MonoBehaviour
 		// Waits for the length of the first clip in the controller minus half a second, so the
 		// scenes switch just before the clip ends.
 		yield return new WaitForSeconds(SuruklenmeAnim.runtimeAnimatorController.animationClips[0].length - 0.5f);
-		OdayaGiris.SetActive(value: false);
-		Suruklenme.SetActive(value: false);
+		OdayaGiris.SetActive(false);
+		Suruklenme.SetActive(false);
 		script.enabled = true;
-		yield break;
 	}
 
 	private System.Collections.IEnumerator SoundDelay()
 	{
 		// Sound starts on a fixed 15 s timer, independent of the clip length.
 		yield return new WaitForSeconds(15f);
-		AudioSource.SetActive(value: true);
-		yield break;
+		AudioSource.SetActive(true);
 	}
 }

@@ -19,7 +19,6 @@ public class ActiveScript2 : MonoBehaviour
 	{
 		yield return new WaitForSeconds(6.14f);
 		script.enabled = true;
-		Giris.SetActive(value: false);
-		yield break;
+		Giris.SetActive(false);
 	}
 }

@@ -29,38 +29,37 @@ public class AdEvent : MonoBehaviour
 
 	private void OnEnable()
 	{
-		MainMenuOpenEvent = (Action)Delegate.Combine(MainMenuOpenEvent, new Action(MenuOpen));
-		ShopOpenEvent = (Action)Delegate.Combine(ShopOpenEvent, new Action(ShopOpen));
-		SignOpenEvent = (Action)Delegate.Combine(SignOpenEvent, new Action(SignOpen));
-		LevelOpenEvent = (Action)Delegate.Combine(LevelOpenEvent, new Action(LevelOpen));
-		ExitEvent = (Action)Delegate.Combine(ExitEvent, new Action(exit));
-		PauesEvent = (Action)Delegate.Combine(PauesEvent, new Action(Pause));
-		MissionEvent = (Action)Delegate.Combine(MissionEvent, new Action(Mission));
-		GameEndEvent = (Action)Delegate.Combine(GameEndEvent, new Action(GameEnd));
-		videoOpenEvent = (Action)Delegate.Combine(videoOpenEvent, new Action(videoOpen));
-		InterstitialOpenEvent = (Action)Delegate.Combine(InterstitialOpenEvent, new Action(InterstitialOpen));
+		MainMenuOpenEvent += MenuOpen;
+		ShopOpenEvent += ShopOpen;
+		SignOpenEvent += SignOpen;
+		LevelOpenEvent += LevelOpen;
+		ExitEvent += exit;
+		PauesEvent += Pause;
+		MissionEvent += Mission;
+		GameEndEvent += GameEnd;
+		videoOpenEvent += videoOpen;
+		InterstitialOpenEvent += InterstitialOpen;
 	}
 
 	private void OnDisable()
 	{
-		// Delegate.Remove matches by target and method, so a fresh Action removes the one added in
-		// OnEnable.
-		MainMenuOpenEvent = (Action)Delegate.Remove(MainMenuOpenEvent, new Action(MenuOpen));
-		ShopOpenEvent = (Action)Delegate.Remove(ShopOpenEvent, new Action(ShopOpen));
-		SignOpenEvent = (Action)Delegate.Remove(SignOpenEvent, new Action(SignOpen));
-		LevelOpenEvent = (Action)Delegate.Remove(LevelOpenEvent, new Action(LevelOpen));
-		ExitEvent = (Action)Delegate.Remove(ExitEvent, new Action(exit));
-		PauesEvent = (Action)Delegate.Remove(PauesEvent, new Action(Pause));
-		MissionEvent = (Action)Delegate.Remove(MissionEvent, new Action(Mission));
-		GameEndEvent = (Action)Delegate.Remove(GameEndEvent, new Action(GameEnd));
-		videoOpenEvent = (Action)Delegate.Remove(videoOpenEvent, new Action(videoOpen));
-		InterstitialOpenEvent = (Action)Delegate.Remove(InterstitialOpenEvent, new Action(InterstitialOpen));
+		// -= matches by target and method, so it removes the handler added in OnEnable.
+		MainMenuOpenEvent -= MenuOpen;
+		ShopOpenEvent -= ShopOpen;
+		SignOpenEvent -= SignOpen;
+		LevelOpenEvent -= LevelOpen;
+		ExitEvent -= exit;
+		PauesEvent -= Pause;
+		MissionEvent -= Mission;
+		GameEndEvent -= GameEnd;
+		videoOpenEvent -= videoOpen;
+		InterstitialOpenEvent -= InterstitialOpen;
 	}
 
 	public void InterstitialOpen()
 	{
 		print("---------InterstitialOpen---------");
-		if (!(AdsManager.instance == null))
+		if (AdsManager.instance != null)
 		{
 			// MenuOpeningCount starts at -1, so the first call only moves it to 0 and shows
 			// nothing.

@@ -84,7 +84,7 @@ public class AdsManager : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
-		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(gameObject);
 		if (!PlayerPrefs.HasKey(addMoneyByGG))
 		{
 			PlayerPrefs.SetInt(addMoneyByGG, 0);
@@ -138,7 +138,7 @@ public class AdsManager : MonoBehaviour
 
 	private void updateEneryTimes()
 	{
-		if ((bool)energyTimes)
+		if (energyTimes)
 		{
 			if (energyTime >= 0f)
 			{
@@ -156,13 +156,13 @@ public class AdsManager : MonoBehaviour
 	private void updateAddCoinsButton(GameObject[] addMoneyGG2)
 	{
 		// freeEquipTimes counts down to zero or slightly below it and then stops.
-		if (!(freeEquipTimes <= 0f))
+		if (freeEquipTimes > 0f)
 		{
 			freeEquipTimes -= Time.unscaledDeltaTime;
 		}
 		for (int i = 0; i < addMoneyGG2.Length; i++)
 		{
-			if ((bool)addMoneyGG2[i])
+			if (addMoneyGG2[i])
 			{
 				addListenerEquip(addMoneyGG2[i].GetComponent<Button>());
 				if (ggType == 1 || ggType == 2 || ggType == 3)
@@ -170,7 +170,7 @@ public class AdsManager : MonoBehaviour
 					// At most five claims per day are offered; after that the buttons hide.
 					if (PlayerPrefs.GetInt(addEquipByGG) < 5)
 					{
-						addMoneyGG2[i].SetActive(value: true);
+						addMoneyGG2[i].SetActive(true);
 						if (freeEquipTimes <= 0f)
 						{
 							addMoneyGG2[i].GetComponent<Button>().interactable = true;
@@ -184,12 +184,12 @@ public class AdsManager : MonoBehaviour
 					}
 					else
 					{
-						addMoneyGG2[i].SetActive(value: false);
+						addMoneyGG2[i].SetActive(false);
 					}
 				}
 				else
 				{
-					addMoneyGG2[i].SetActive(value: false);
+					addMoneyGG2[i].SetActive(false);
 				}
 			}
 		}
@@ -199,20 +199,20 @@ public class AdsManager : MonoBehaviour
 	{
 		// Unlike the equip timer this uses strict less-than, so the button unlocks only once the
 		// time is negative.
-		if (!(freeCoinsTimes < 0f))
+		if (freeCoinsTimes >= 0f)
 		{
 			freeCoinsTimes -= Time.unscaledDeltaTime;
 		}
 		for (int i = 0; i < addMoneyGG1.Length; i++)
 		{
-			if ((bool)addMoneyGG1[i])
+			if (addMoneyGG1[i])
 			{
 				addListenerMoney(addMoneyGG1[i].transform.GetComponent<Button>());
 				if (ggType == 1 || ggType == 2 || ggType == 3)
 				{
 					if (PlayerPrefs.GetInt(addMoneyByGG) < 5)
 					{
-						addMoneyGG1[i].SetActive(value: true);
+						addMoneyGG1[i].SetActive(true);
 						if (freeCoinsTimes < 0f)
 						{
 							addMoneyGG1[i].transform.GetComponent<Button>().interactable = true;
@@ -228,12 +228,12 @@ public class AdsManager : MonoBehaviour
 					}
 					else
 					{
-						addMoneyGG1[i].SetActive(value: false);
+						addMoneyGG1[i].SetActive(false);
 					}
 				}
 				else
 				{
-					addMoneyGG1[i].SetActive(value: false);
+					addMoneyGG1[i].SetActive(false);
 				}
 			}
 		}

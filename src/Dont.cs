@@ -7,6 +7,6 @@ public class Dont : MonoBehaviour
 {
 	private void Start()
 	{
-		Object.DontDestroyOnLoad(base.gameObject);
+		Object.DontDestroyOnLoad(gameObject);
 	}
 }

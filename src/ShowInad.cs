@@ -16,7 +16,7 @@ public class ShowInad : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		if (!(AdsManager.instance == null))
+		if (AdsManager.instance != null)
 		{
 			if (type == AdType.Interstitial)
 			{
