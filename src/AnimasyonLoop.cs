@@ -31,7 +31,7 @@ public class AnimasyonLoop : MonoBehaviour
 
     void Spawn()
     {
-        GameObject monster = (GameObject)Instantiate(MarthaAttack, transform.position, transform.rotation);
+        GameObject monster = Instantiate(MarthaAttack, transform.position, transform.rotation);
         monster.transform.parent = this.transform;
     }
 }

@@ -16,7 +16,7 @@ public class FabrikaStartPosition : MonoBehaviour
             case 1:
                 
                 BaslangicYeriVector = GameObject.Find("DonusBaslangic").transform.position;
-                this.transform.position = new Vector3(BaslangicYeriVector.x, BaslangicYeriVector.y, BaslangicYeriVector.z);
+                this.transform.position = BaslangicYeriVector;
                 this.transform.localRotation = Quaternion.Euler(0, 180, 0);
                 // This resets the key to 0 so the return spot is used for one load only.
                 PlayerPrefs.SetInt("StartPosition2Index", 0);

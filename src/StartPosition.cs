@@ -22,14 +22,14 @@ public class StartPosition : MonoBehaviour
                 // Find only matches an active object with exactly this name, so the marker must
                 // exist in the scene.
                 BaslangicYeriVector = GameObject.Find("UstKatKapisiYeri").transform.position;
-                gameObject.transform.position = new Vector3(BaslangicYeriVector.x, BaslangicYeriVector.y, BaslangicYeriVector.z);
+                gameObject.transform.position = BaslangicYeriVector;
                 gameObject.transform.localRotation = Quaternion.Euler(0, 270, 0);
                 // Reset after use so the next load starts at the default spot.
                 PlayerPrefs.SetInt("StartPositionIndex", 0);
                 break;
             case 2:
                 BaslangicYeriVector = GameObject.Find("BodrumKapisiYeri").transform.position;
-                gameObject.transform.position = new Vector3(BaslangicYeriVector.x, BaslangicYeriVector.y, BaslangicYeriVector.z);
+                gameObject.transform.position = BaslangicYeriVector;
                 gameObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
                 PlayerPrefs.SetInt("StartPositionIndex", 0);
                 break;

@@ -8,7 +8,7 @@ public class Text3D : MonoBehaviour
     void Start()
     {
         // Writes the mesh's existing text back to it and keeps a copy in the field.
-        text = ((object)GetComponent<TextMesh>().text).ToString();
+        text = GetComponent<TextMesh>().text.ToString();
         transform.GetComponent<TextMesh>().text = text;
     }
 

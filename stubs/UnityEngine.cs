@@ -27,14 +27,14 @@ namespace UnityEngine
             if (go != null) go.transform.Root().gameObject.kept = true;
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var copy = ((GameObject)original).Clone(null);
+            var copy = (original as GameObject).Clone(null);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             if (copy.activeInHierarchy) Host.Activate(copy);
-            return copy;
+            return copy as T;
         }
 
         internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
