@@ -132,7 +132,7 @@ public class AdsManager : MonoBehaviour
 	private void Update()
 	{
 		updateAddMoneyButton(addMoneyGG1);
-		updateAddCoinsButton(addEquipGG2);
+		updateAddEquipButton(addEquipGG2);
 		updateEneryTimes();
 	}
 
@@ -153,43 +153,43 @@ public class AdsManager : MonoBehaviour
 		}
 	}
 
-	private void updateAddCoinsButton(GameObject[] addMoneyGG2)
+	private void updateAddEquipButton(GameObject[] addEquipGG2)
 	{
 		// freeEquipTimes counts down to zero or slightly below it and then stops.
 		if (freeEquipTimes > 0f)
 		{
 			freeEquipTimes -= Time.unscaledDeltaTime;
 		}
-		for (int i = 0; i < addMoneyGG2.Length; i++)
+		for (int i = 0; i < addEquipGG2.Length; i++)
 		{
-			if (addMoneyGG2[i])
+			if (addEquipGG2[i])
 			{
-				addListenerEquip(addMoneyGG2[i].GetComponent<Button>());
+				addListenerEquip(addEquipGG2[i].GetComponent<Button>());
 				if (ggType == 1 || ggType == 2 || ggType == 3)
 				{
 					// At most five claims per day are offered; after that the buttons hide.
 					if (PlayerPrefs.GetInt(addEquipByGG) < 5)
 					{
-						addMoneyGG2[i].SetActive(true);
+						addEquipGG2[i].SetActive(true);
 						if (freeEquipTimes <= 0f)
 						{
-							addMoneyGG2[i].GetComponent<Button>().interactable = true;
-							addMoneyGG2[i].transform.GetChild(0).GetComponent<Text>().text = string.Empty;
+							addEquipGG2[i].GetComponent<Button>().interactable = true;
+							addEquipGG2[i].transform.GetChild(0).GetComponent<Text>().text = string.Empty;
 						}
 						else
 						{
-							addMoneyGG2[i].transform.GetChild(0).GetComponent<Text>().text = $"{0:00}:{(int)freeEquipTimes:00}";
-							addMoneyGG2[i].GetComponent<Button>().interactable = false;
+							addEquipGG2[i].transform.GetChild(0).GetComponent<Text>().text = $"{0:00}:{(int)freeEquipTimes:00}";
+							addEquipGG2[i].GetComponent<Button>().interactable = false;
 						}
 					}
 					else
 					{
-						addMoneyGG2[i].SetActive(false);
+						addEquipGG2[i].SetActive(false);
 					}
 				}
 				else
 				{
-					addMoneyGG2[i].SetActive(false);
+					addEquipGG2[i].SetActive(false);
 				}
 			}
 		}
@@ -410,20 +410,20 @@ public class AdsManager : MonoBehaviour
 	/// </summary>
 	private IEnumerator isggShow60()
 	{
-		int scened = 0;
+		int seconds = 0;
 		if (ggType == 1)
 		{
-			scened = 60;
+			seconds = 60;
 		}
 		else if (ggType == 2)
 		{
-			scened = 30;
+			seconds = 30;
 		}
 		else if (ggType == 3)
 		{
-			scened = 15;
+			seconds = 15;
 		}
-		yield return new WaitForSeconds(scened);
+		yield return new WaitForSeconds(seconds);
 		isGGShow = true;
 	}
 
