@@ -26,8 +26,7 @@ public class ToplanabilenNesneler : MonoBehaviour
             Bikere = true;
             Check = true;
 
-            AudioSource audio = GetComponent<AudioSource>();
-            audio.Play();
+            GetComponent<AudioSource>().Play();
 
             if (TekilOutlineAcilacakMi)
             {

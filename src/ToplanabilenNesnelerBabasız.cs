@@ -19,8 +19,7 @@ public class ToplanabilenNesnelerBabasız : MonoBehaviour
         {
             Check = true;
 
-            AudioSource audio = GetComponent<AudioSource>();
-            audio.Play();
+            GetComponent<AudioSource>().Play();
 
             if (TekilOutlineAcilacakMi)
             {
